@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using AlleRio;
+using Syncfusion.XForms.TabView;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -19,17 +20,22 @@ namespace AndroidHost
 		public static void Main()
 		{
 			var device = new AndroidDevice(Console.Out);
+			for (string line; (line = Console.ReadLine()) != null;)
+				device.Type(line);
 		}
 	}
 
-	/// <summary>The device: starts the app and attaches a web view stand-in to each web view on its page.</summary>
+	/// <summary>The device: starts the app, attaches a web view stand-in to each web view on its page, and takes typed
+	/// lines as a finger on the screen.</summary>
 	public class AndroidDevice
 	{
+		readonly TextWriter output;
 		public App App { get; }
 		public Dictionary<WebView, WebViewStandIn> WebViews { get; } = new Dictionary<WebView, WebViewStandIn>();
 
 		public AndroidDevice(TextWriter output)
 		{
+			this.output = output;
 			Device.PlatformServices = new PlatformServices();
 			DependencyService.Register<ISystemResourcesProvider, SystemResources>();
 			App = new App();
@@ -37,6 +43,28 @@ namespace AndroidHost
 				WebViews[webView] = new WebViewStandIn(webView, output);
 			foreach (var standIn in WebViews.Values)
 				standIn.LoadSource();
+		}
+
+		public void Type(string line)
+		{
+			var tabs = Descendants(App.MainPage).OfType<SfTabView>().First();
+			var selected = Descendants(tabs.Items[tabs.SelectedIndex].Content).ToList();
+			var webView = selected.OfType<WebView>().First();
+			var words = line.Trim().Split(' ');
+			if (words.Length == 2 && words[0] == "tab" && int.TryParse(words[1], out int tab) && tab >= 0 && tab < tabs.Items.Count)
+				tabs.Items[tab].HeaderContent.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(tabs.Items[tab].HeaderContent);
+			else if (line == "back")
+				((IButtonController)selected.OfType<ImageButton>().First()).SendClicked();
+			else if (words.Length == 2 && words[0] == "go")
+				WebViews[webView].Load(words[1], WebNavigationEvent.NewPage);
+			else if (line == "swipe left" || line == "swipe right")
+				foreach (var swipe in webView.GestureRecognizers.OfType<SwipeGestureRecognizer>())
+				{
+					((ISwipeGestureController)swipe).SendSwipe(webView, line == "swipe left" ? -200 : 200, 0);
+					((ISwipeGestureController)swipe).DetectSwipe(webView, swipe.Direction);
+				}
+			else
+				output.WriteLine("usage: tab N (0-4) | back | go URL | swipe left | swipe right");
 		}
 
 		public static IEnumerable<Element> Descendants(Element element) =>
@@ -48,7 +76,7 @@ namespace AndroidHost
 	{
 		readonly WebView view;
 		readonly TextWriter output;
-		public List<string> BackStack { get; } = new List<string>();
+		readonly List<string> BackStack = new List<string>();
 
 		public WebViewStandIn(WebView view, TextWriter output)
 		{
