@@ -50,7 +50,8 @@ namespace AndroidHost
 			var tabs = Descendants(App.MainPage).OfType<SfTabView>().First();
 			var selected = Descendants(tabs.Items[tabs.SelectedIndex].Content).ToList();
 			var webView = selected.OfType<WebView>().First();
-			var words = line.Trim().Split(' ');
+			line = line.Trim();
+			var words = line.Split(' ');
 			if (words.Length == 2 && words[0] == "tab" && int.TryParse(words[1], out int tab) && tab >= 0 && tab < tabs.Items.Count)
 				tabs.Items[tab].HeaderContent.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(tabs.Items[tab].HeaderContent);
 			else if (line == "back")
@@ -76,7 +77,7 @@ namespace AndroidHost
 	{
 		readonly WebView view;
 		readonly TextWriter output;
-		readonly List<string> BackStack = new List<string>();
+		readonly List<string> backStack = new List<string>();
 
 		public WebViewStandIn(WebView view, TextWriter output)
 		{
@@ -89,8 +90,8 @@ namespace AndroidHost
 			};
 			view.GoBackRequested += (sender, e) =>
 			{
-				if (BackStack.Count > 1)
-					Load(BackStack[BackStack.Count - 2], WebNavigationEvent.Back);
+				if (backStack.Count > 1)
+					Load(backStack[backStack.Count - 2], WebNavigationEvent.Back);
 			};
 			((IWebViewController)view).EvaluateJavaScriptRequested += script =>
 			{
@@ -113,10 +114,10 @@ namespace AndroidHost
 			if (navigating.Cancel)
 				return;
 			if (how == WebNavigationEvent.Back)
-				BackStack.RemoveAt(BackStack.Count - 1);
+				backStack.RemoveAt(backStack.Count - 1);
 			else
-				BackStack.Add(url);
-			((IWebViewController)view).CanGoBack = BackStack.Count > 1;
+				backStack.Add(url);
+			((IWebViewController)view).CanGoBack = backStack.Count > 1;
 			output.WriteLine($"{view.StyleId} load {url}");
 			((IWebViewController)view).SendNavigated(new WebNavigatedEventArgs(how, source, url, WebNavigationResult.Success));
 		}
