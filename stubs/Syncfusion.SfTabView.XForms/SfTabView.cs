@@ -63,17 +63,15 @@ namespace Syncfusion.XForms.TabView
 			tap.Tapped += (sender, e) => SelectedIndex = index;
 			item.HeaderContent.GestureRecognizers.Add(tap);
 			header.Children.Add(item.HeaderContent, index, 0);
-			root.Children.Add(item.Content);
 
 			bool bottom = TabHeaderPosition == TabHeaderPosition.Bottom;
+			root.Children.Add(item.Content, 0, bottom ? 0 : 1);
 			root.RowDefinitions = new RowDefinitionCollection
 			{
 				new RowDefinition { Height = bottom ? GridLength.Star : new GridLength(TabHeight) },
 				new RowDefinition { Height = bottom ? new GridLength(TabHeight) : GridLength.Star },
 			};
 			Grid.SetRow(header, bottom ? 1 : 0);
-			foreach (var tab in Items)
-				Grid.SetRow(tab.Content, bottom ? 0 : 1);
 			while (header.ColumnDefinitions.Count < Math.Max(Items.Count, VisibleHeaderCount))
 				header.ColumnDefinitions.Add(new ColumnDefinition());
 			Show();
