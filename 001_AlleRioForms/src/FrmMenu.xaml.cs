@@ -84,7 +84,7 @@ namespace AlleRio.Forms
 			{
 				await Browser.OpenAsync(uri, BrowserLaunchMode.SystemPreferred);
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				// An unexpected error occured. No browser may be installed on the device.
 			}
